@@ -86,20 +86,24 @@ namespace LanShareScan
         /// </summary>
         void ping_PingCompleted(object sender, PingCompletedEventArgs e)
         {
-            // Se a resposta do ping for nula, sai;
+            // Each Ping serves a single send, so it is released once its reply is in.
+            ((Ping)sender).Dispose();
+            // Se a resposta do ping for nula ou sem sucesso, sai;
             // invoca o evento do host caso tenha um signatário, caso contrario pula.
             try
             {
                 PingReply reply = e.Reply;
-                if (reply == null)
+                if (reply == null || reply.Status != IPStatus.Success)
                     return;
 
                 // Shares are collected even with no subscriber. Any failure here is swallowed.
                 ShareCollection sc = new ShareCollection(reply.Address.ToString());
                 // Subscribers run on a thread pool thread, so Windows Forms handlers must marshal
                 // to the UI thread.
+                // BeginInvoke takes a single target, so each subscriber is invoked on its own.
                 if (ShareFoundEvent != null)
-                    ShareFoundEvent.BeginInvoke(reply.Address.ToString(), sc, null, null);
+                    foreach (ShareFound handler in ShareFoundEvent.GetInvocationList())
+                        handler.BeginInvoke(reply.Address.ToString(), sc, null, null);
             }
             catch (Exception)
             { }

@@ -14,31 +14,33 @@ namespace LanShareScan.Tests
     public class ScannerTests
     {
         /// <summary>
-        /// Starts a scan and gathers a line a raised event: the address, then the sorted share names.
+        /// Starts a scan with the given number of subscribers and gathers a line a raised event:
+        /// the address, then the sorted share names.
         /// </summary>
-        static ConcurrentQueue<string> Found(Action<Scanner> scan)
+        static ConcurrentQueue<string> Found(Action<Scanner> scan, int subscribers)
         {
             ConcurrentQueue<string> found = new ConcurrentQueue<string>();
             Scanner scanner = new Scanner();
-            scanner.ShareFoundEvent += (hostName, shares) =>
-                found.Enqueue(hostName + " " + string.Join(" ", shares.OrderBy(s => s)));
+            for (int i = 0; i < subscribers; i++)
+                scanner.ShareFoundEvent += (hostName, shares) =>
+                    found.Enqueue(hostName + " " + string.Join(" ", shares.OrderBy(s => s)));
             scan(scanner);
             return found;
         }
 
         [Fact]
-        public void ScanOfOneHostRaisesItsShares()
+        public void ScanOfOneHostRaisesItsSharesToEverySubscriber()
         {
-            ConcurrentQueue<string> found = Found(s => s.Scan("127.0.0.1"));
-            Assert.True(SpinWait.SpinUntil(() => !found.IsEmpty, 5000));
-            Assert.Equal(new[] { "127.0.0.1 docs music" }, found);
+            ConcurrentQueue<string> found = Found(s => s.Scan("127.0.0.1"), 2);
+            Assert.True(SpinWait.SpinUntil(() => found.Count == 2, 5000));
+            Assert.Equal(new[] { "127.0.0.1 docs music", "127.0.0.1 docs music" }, found);
         }
 
         [Fact]
         public void ScanOfRangeRaisesOnlyHostsWithShares()
         {
             // .2 and .3 answer ping but offer no SMB; .4 is the exclusive end.
-            ConcurrentQueue<string> found = Found(s => s.Scan("127.0.0.1", "127.0.0.4"));
+            ConcurrentQueue<string> found = Found(s => s.Scan("127.0.0.1", "127.0.0.4"), 1);
             Thread.Sleep(3000);
             Assert.Equal(new[] { "127.0.0.1 docs music" }, found);
         }
