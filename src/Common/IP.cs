@@ -88,7 +88,7 @@ namespace LanShareScan.Common
             return this.ip == ip.ip;
         }
         #endregion
-        #region Ovrides
+        #region Overrides
         /// <summary>
         /// sobrescrita para mostrar corretamente o ip em forma de string
         /// </summary>
